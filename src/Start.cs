@@ -1,8 +1,5 @@
 internal static class Start
 {
-    /// <summary>
-    /// The program starts here and runs the game until its window is closed.
-    /// </summary>
     [System.STAThread]
     static void Main()
     {

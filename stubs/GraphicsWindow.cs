@@ -6,33 +6,15 @@ namespace Microsoft.SmallBasic.Library
 {
     public static class GraphicsWindow
     {
-        private static Canvas window;
-
-        /// <summary>
-        /// The colour that the next AddRectangle fills its shape with.
-        /// </summary>
+        // The colour that the next AddRectangle takes.
         internal static Color Brush;
 
         public static event SmallBasicCallback KeyDown;
 
         public static event SmallBasicCallback KeyUp;
 
-        /// <summary>
-        /// The one window, made when it is first used and shown by EndProgram.
-        /// </summary>
-        internal static Form Window
-        {
-            get
-            {
-                if (window == null)
-                {
-                    window = new Canvas();
-                    window.KeyDown += (sender, e) => OnKey(e, KeyDown);
-                    window.KeyUp += (sender, e) => OnKey(e, KeyUp);
-                }
-                return window;
-            }
-        }
+        // The one window, made when it is first used and shown by EndProgram.
+        internal static readonly Form Window = new Canvas();
 
         public static Primitive Width
         {
@@ -66,29 +48,24 @@ namespace Microsoft.SmallBasic.Library
             }
         }
 
-        /// <summary>
-        /// The name of the key of the latest key event, as Windows Forms names it.
-        /// </summary>
+        // The key of the latest key event, as Windows Forms names it.
         public static Primitive LastKey { get; private set; }
 
         private static void OnKey(KeyEventArgs e, SmallBasicCallback handler)
         {
             LastKey = e.KeyCode.ToString();
-            if (handler != null)
-            {
-                handler();
-            }
+            handler?.Invoke();
         }
 
-        /// <summary>
-        /// The window draws its shapes in the order they were added, double-buffered so that
-        /// moving shapes don't flicker.
-        /// </summary>
+        // The window draws its shapes in the order they were added, double-buffered so that they
+        // don't flicker.
         private sealed class Canvas : Form
         {
             public Canvas()
             {
                 DoubleBuffered = true;
+                KeyDown += (sender, e) => OnKey(e, GraphicsWindow.KeyDown);
+                KeyUp += (sender, e) => OnKey(e, GraphicsWindow.KeyUp);
             }
 
             protected override void OnPaint(PaintEventArgs e)

@@ -10,17 +10,15 @@ namespace Microsoft.SmallBasic.Library
     {
         private static readonly List<Shape> shapes = new List<Shape>();
 
-        /// <summary>
-        /// Adds a rectangle at (0, 0), filled with the brush colour of this moment.
-        /// </summary>
+        // Each shape is added at (0, 0).
         public static Primitive AddRectangle(Primitive width, Primitive height)
         {
             return Add("Rectangle", new Shape { Width = (double)width, Height = (double)height, Color = GraphicsWindow.Brush });
         }
 
         /// <summary>
-        /// Adds the picture at its own size at (0, 0). A path that does not exist here, such as
-        /// one on its author's machine, is looked for by its file name in the program's folder.
+        /// Adds the picture at its own size. A path that does not exist here, such as one on its
+        /// author's machine, is looked for by its file name in the program's folder.
         /// </summary>
         public static Primitive AddImage(Primitive path)
         {
@@ -33,9 +31,6 @@ namespace Microsoft.SmallBasic.Library
             return Add("Image", new Shape { Width = image.Width, Height = image.Height, Image = image });
         }
 
-        /// <summary>
-        /// Sets the shape's top-left corner.
-        /// </summary>
         public static void Move(Primitive name, Primitive x, Primitive y)
         {
             Shape shape = Find(name);
@@ -54,9 +49,8 @@ namespace Microsoft.SmallBasic.Library
             return Find(name).Top;
         }
 
-        /// <summary>
-        /// Scales the shape's drawing about its centre. Its left and top stay as they were.
-        /// </summary>
+        // Zoom and Rotate turn and scale the drawing about the shape's centre, and leave its left
+        // and top as they were.
         public static void Zoom(Primitive name, Primitive scaleX, Primitive scaleY)
         {
             Shape shape = Find(name);
@@ -65,9 +59,6 @@ namespace Microsoft.SmallBasic.Library
             GraphicsWindow.Window.Invalidate();
         }
 
-        /// <summary>
-        /// Sets the shape's angle in degrees, turned about its centre.
-        /// </summary>
         public static void Rotate(Primitive name, Primitive angle)
         {
             Find(name).Angle = (double)angle;
@@ -78,8 +69,6 @@ namespace Microsoft.SmallBasic.Library
         {
             foreach (Shape shape in shapes)
             {
-                // The drawing is placed with its centre at the origin, so that turning and
-                // scaling keep the shape's centre where it is.
                 graphics.ResetTransform();
                 graphics.TranslateTransform((float)(shape.Left + shape.Width / 2), (float)(shape.Top + shape.Height / 2));
                 graphics.RotateTransform((float)shape.Angle);
@@ -97,7 +86,6 @@ namespace Microsoft.SmallBasic.Library
                     }
                 }
             }
-            graphics.ResetTransform();
         }
 
         private static Primitive Add(string kind, Shape shape)
@@ -116,13 +104,7 @@ namespace Microsoft.SmallBasic.Library
         private sealed class Shape
         {
             public string Name;
-            public double Left;
-            public double Top;
-            public double Width;
-            public double Height;
-            public double ScaleX = 1d;
-            public double ScaleY = 1d;
-            public double Angle;
+            public double Left, Top, Width, Height, Angle, ScaleX = 1d, ScaleY = 1d;
             public Color Color;
             public Image Image;
         }

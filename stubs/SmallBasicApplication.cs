@@ -9,9 +9,7 @@ namespace Microsoft.SmallBasic.Library.Internal
         {
         }
 
-        /// <summary>
-        /// Shows the graphics window and runs it until the player closes it.
-        /// </summary>
+        // This shows the graphics window and runs it until the player closes it.
         public static void EndProgram()
         {
             Application.Run(GraphicsWindow.Window);

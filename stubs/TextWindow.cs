@@ -3,9 +3,7 @@ namespace Microsoft.SmallBasic.Library
 {
     public static class TextWindow
     {
-        /// <summary>
-        /// No text window is ever shown here, so there is nothing to wait for.
-        /// </summary>
+        // No text window is shown here, so there is nothing to wait for.
         public static void PauseIfVisible()
         {
         }

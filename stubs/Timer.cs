@@ -3,29 +3,21 @@ namespace Microsoft.SmallBasic.Library
 {
     public static class Timer
     {
-        private static System.Windows.Forms.Timer timer;
+        private static readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+
+        static Timer()
+        {
+            timer.Tick += (sender, e) => Tick?.Invoke();
+        }
 
         public static event SmallBasicCallback Tick;
 
-        /// <summary>
-        /// The time between ticks in milliseconds. Setting it starts the timer, which ticks on the
-        /// thread that set it once that thread runs the window.
-        /// </summary>
+        // Setting the milliseconds between ticks starts the timer, which ticks on the window's
+        // thread.
         public static Primitive Interval
         {
             set
             {
-                if (timer == null)
-                {
-                    timer = new System.Windows.Forms.Timer();
-                    timer.Tick += (sender, e) =>
-                    {
-                        if (Tick != null)
-                        {
-                            Tick();
-                        }
-                    };
-                }
                 timer.Interval = (int)(double)value;
                 timer.Start();
             }
